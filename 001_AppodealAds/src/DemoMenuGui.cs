@@ -1,0 +1,39 @@
+/*
+ * Draws a stretched background and an unlabeled centered button; drawing the background and
+ * clicking the button both call SceneLoad.LoadLevel for menu2.
+ */
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+
+public class DemoMenuGui : MonoBehaviour {
+
+    public Texture Background;
+	
+	// Use this for initialization
+	void Start () {
+        carregarCena();
+	}
+	
+
+    private void OnGUI() {
+        // Holds the full screen width and height, not its center; the button position halves them.
+        Vector2 screenCenter = new Vector2(Screen.width, Screen.height);
+        if (Background) {
+            GUI.DrawTexture(new Rect(0, 0, screenCenter.x, screenCenter.y), Background, ScaleMode.StretchToFill);
+
+            SceneLoad.LoadLevel("menu2", "Prefabs/MainMenu/LoadingScreenOnGUI");
+        }
+
+        // The 200 by 50 button is centered, e.g. x = 1920 / 2 - 100 = 860 on a 1920-wide screen.
+        if (GUI.Button(new Rect(screenCenter.x / 2 - 100, screenCenter.y / 2 - 40, 200, 50), string.Empty)) {
+            SceneLoad.LoadLevel("menu2", "Prefabs/MainMenu/LoadingScreenOnGUI");
+        }
+    }
+
+    private IEnumerator carregarCena() {
+        yield return new WaitForSeconds(1f);
+        SceneLoad.LoadLevel("menu2", "Prefabs/MainMenu/LoadingScreenOnGUI");
+    }
+}

@@ -1,0 +1,5 @@
+public enum TimeOfDay
+{
+	Day = 0,
+	Night = 1,
+}

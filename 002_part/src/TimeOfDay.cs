@@ -1,0 +1,11 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+
+	[Serializable]
+	public enum TimeOfDay
+	{
+		Day,
+		Night,
+	}

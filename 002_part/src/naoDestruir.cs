@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class naoDestruir : MonoBehaviour {
+    public virtual void Awake () {
+	DontDestroyOnLoad(transform.gameObject);	
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class videoAds : MonoBehaviour
+{
+	public virtual void Start ()
+	{
+	}
+	
+	public virtual void Update ()
+	{
+	}
+	
+	public virtual void Main ()
+	{
+
+	}
+}
