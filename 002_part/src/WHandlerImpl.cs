@@ -1,5 +1,5 @@
 using UnityEngine;
-using WPresage;
+using static WPresage;
 
 [System.Serializable]
 public class WHandlerImpl : MonoBehaviour, IADHandler {
