@@ -13,7 +13,7 @@ public class DemoMenuGui : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-        carregarCena();
+        StartCoroutine(carregarCena());
 	}
 	
 

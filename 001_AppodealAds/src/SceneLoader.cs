@@ -49,6 +49,7 @@ public class SceneLoader : MonoBehaviour
 
     void SetupSceneAndScenePrefabs()
     {
+        RemoveEditorTaggedObjectsFromScene();
     }
 
     void UpdateLoadingScreenAtStart()
