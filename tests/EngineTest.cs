@@ -1,5 +1,7 @@
 // Every test starts from a fresh engine stand-in, fresh ad SDK stand-ins and no level loading
 // under way, and builds the objects its level needs, as the engine would load them.
+using System.Linq;
+using System.Reflection;
 using StartApp;
 using UnityEngine;
 using Xunit;
@@ -31,10 +33,56 @@ public abstract class EngineTest
 		return go;
 	}
 
-	/// <summary>An object tapped by its tag: a collider of 1 by 1 at (x, y).</summary>
+	/// <summary>An object tapped by its tag: a visible collider of 1 by 1 at (x, y).</summary>
 	protected static GameObject Button(string tag, float x, float y)
 	{
-		return Make(tag, tag, x, y, typeof(Collider));
+		return Make(tag, tag, x, y, typeof(Collider), typeof(Renderer));
+	}
+
+	/// <summary>Plain objects by name: cameras for names that start with "camera", visible ones else.</summary>
+	protected static void Objects(params string[] names)
+	{
+		foreach (string name in names)
+		{
+			if (name.StartsWith("camera"))
+			{
+				Cam(name);
+			}
+			else
+			{
+				Icon(name);
+			}
+		}
+	}
+
+	/// <summary>The script on an object with an audio source, its fields pointed at the level's objects
+	/// of the same name, and each clip field given a clip of its name, as the scene would.</summary>
+	protected static T Script<T>(string name = "script") where T : Component
+	{
+		T script = Make(name, "Untagged", 0, 0, typeof(AudioSource)).AddComponent<T>();
+		foreach (FieldInfo field in typeof(T).GetFields())
+		{
+			GameObject found = GameObject.Find(field.Name);
+			if (field.FieldType == typeof(AudioClip))
+			{
+				field.SetValue(script, Clip(field.Name));
+			}
+			else if (found != null && field.FieldType == typeof(GameObject))
+			{
+				field.SetValue(script, found);
+			}
+			else if (found != null && typeof(Component).IsAssignableFrom(field.FieldType))
+			{
+				field.SetValue(script, found.GetComponent(field.FieldType));
+			}
+		}
+		return script;
+	}
+
+	/// <summary>The names of the clips the object has played, in order.</summary>
+	protected static string[] Sounds(Component script)
+	{
+		return script.audio.Played.Select(clip => clip == null ? "own clip" : clip.name).ToArray();
 	}
 
 	/// <summary>A camera object that Camera.main can pick.</summary>
