@@ -59,8 +59,13 @@ public abstract class EngineTest
 	/// of the same name, and each clip field given a clip of its name, as the scene would.</summary>
 	protected static T Script<T>(string name = "script") where T : Component
 	{
-		T script = Make(name, "Untagged", 0, 0, typeof(AudioSource)).AddComponent<T>();
-		foreach (FieldInfo field in typeof(T).GetFields())
+		return (T)Script(typeof(T), name);
+	}
+
+	protected static Component Script(System.Type type, string name)
+	{
+		Component script = Make(name, "Untagged", 0, 0, typeof(AudioSource)).AddComponent(type);
+		foreach (FieldInfo field in type.GetFields())
 		{
 			GameObject found = GameObject.Find(field.Name);
 			if (field.FieldType == typeof(AudioClip))

@@ -37,7 +37,7 @@ public class velocidade : MonoBehaviour
 
 					acelerando = true;
 				}
-				else if(touch.fingerId==touchId)
+				else if(touch.fingerId==fingerId)
 				{
 					//Increase the touch strength
 					speedupcar += Time.deltaTime;

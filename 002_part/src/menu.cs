@@ -58,6 +58,7 @@ public class menu : MonoBehaviour {
 		if(hit.transform.tag == "assistir"){
                     audio.PlayOneShot(select);
 		    Instantiate(videoReward, this.transform.position, this.transform.rotation);
+		    StartCoroutine(addMoedas());
                     assistir.gameObject.SetActive(false);
                 }
 

@@ -8,6 +8,7 @@ public class propagandaMenor : MonoBehaviour {
 
     public virtual void Start () {
 	prop1.gameObject.SetActive(true);
+	StartCoroutine(carrosel());
     }
 
     public virtual void Update () {

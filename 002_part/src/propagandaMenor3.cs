@@ -11,6 +11,7 @@ public class propagandaMenor3 : MonoBehaviour
 	public virtual void Start ()
 	{
 		prop1.gameObject.SetActive(true);
+		StartCoroutine(carrosel());
 	}
 	
 	public virtual void Update ()
