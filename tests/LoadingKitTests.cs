@@ -280,7 +280,7 @@ public class LoadingKitTests : EngineTest
 		Make("any key").AddComponent<LoadLevel>();
 		Engine.Frame();
 		Assert.Null(GameObject.Find("loading floor"));
-		Engine.KeyDown(KeyCode.Escape);
+		Engine.AnyKeyDown();
 		Engine.Frame();
 		Assert.NotNull(GameObject.Find("loading floor"));
 	}

@@ -39,7 +39,6 @@ namespace UnityEngine
 	/// <summary>Hit by rays as a box of this size around its transform's position.</summary>
 	public class Collider : Component
 	{
-		public bool enabled = true;
 		public Vector3 size = new Vector3(1, 1, 1);
 	}
 

@@ -69,12 +69,6 @@ namespace UnityEngine
 			Drawn.Clear();
 		}
 
-		public static void SetScreen(int width, int height)
-		{
-			Screen.width = width;
-			Screen.height = height;
-		}
-
 		/// <summary>Registers the code that creates a level's objects, as the engine loads a scene; its index is the order of registration.</summary>
 		public static void Level(string name, Action build)
 		{
@@ -109,7 +103,8 @@ namespace UnityEngine
 			Input.axes[name] = value;
 		}
 
-		public static void KeyDown(KeyCode key)
+		/// <summary>Some key goes down in the coming frame.</summary>
+		public static void AnyKeyDown()
 		{
 			Input.keyDown = true;
 		}

@@ -118,10 +118,6 @@ namespace UnityEngine
 		internal bool asset;
 		string tagName = "Untagged";
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name) : this(name, false)
 		{
 		}

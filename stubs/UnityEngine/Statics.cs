@@ -53,7 +53,7 @@ namespace UnityEngine
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	public struct Touch
 	{
@@ -109,7 +109,7 @@ namespace UnityEngine
 			foreach (GameObject go in Engine.objects)
 			{
 				Collider c = go.GetComponent<Collider>();
-				if (!Engine.Live(go) || ReferenceEquals(c, null) || !c.enabled)
+				if (!Engine.Live(go) || ReferenceEquals(c, null))
 				{
 					continue;
 				}
@@ -120,7 +120,6 @@ namespace UnityEngine
 				{
 					hit = true;
 					hitInfo.transform = c.transform;
-					hitInfo.collider = c;
 					hitInfo.distance = distance;
 				}
 			}
@@ -181,7 +180,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 
 	public enum TextAnchor { MiddleCenter }
 
