@@ -314,7 +314,7 @@ namespace UnityEngine
 			{
 				if (!value)
 				{
-					coroutines.ForEach(co => co.done |= co.owner == c);
+					coroutines.ForEach(co => co.done |= ReferenceEquals(co.owner, c));
 				}
 				else if (c is MonoBehaviour mb && !go.asset)
 				{
@@ -404,7 +404,7 @@ namespace UnityEngine
 
 		static void Remove(Component c)
 		{
-			coroutines.ForEach(co => co.done |= co.owner == c);
+			coroutines.ForEach(co => co.done |= ReferenceEquals(co.owner, c));
 			if (c is MonoBehaviour mb && mb.awoken && !c.destroyed)
 			{
 				Call(mb, "OnDestroy");
