@@ -20,6 +20,11 @@ public abstract class EngineTest
 		WPresage.initialised = false;
 	}
 
+	protected static GameObject Find(string name)
+	{
+		return GameObject.Find(name);
+	}
+
 	/// <summary>An object in the level at (x, y), with a tag and the given components.</summary>
 	protected static GameObject Make(string name, string tag = "Untagged", float x = 0, float y = 0, params System.Type[] components)
 	{

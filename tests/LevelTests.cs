@@ -8,11 +8,6 @@ public class LevelTests : EngineTest
 {
 	int built;
 
-	static GameObject Find(string name)
-	{
-		return GameObject.Find(name);
-	}
-
 	static void Tap(string button)
 	{
 		TapAndFrame(Find(button));

@@ -9,11 +9,6 @@ public class MenuTests : EngineTest
 {
 	const string Store = "OpenURL market://details?id=";
 
-	static GameObject Find(string name)
-	{
-		return GameObject.Find(name);
-	}
-
 	/// <summary>Buttons named "tag button", a row of them, and a camera to tap through.</summary>
 	static void Buttons(params string[] tags)
 	{

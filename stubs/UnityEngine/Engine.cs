@@ -341,13 +341,13 @@ namespace UnityEngine
 					map[c] = made;
 				}
 			}
-			foreach (KeyValuePair<Object, Object> pair in map)
+			foreach (Component c in original.components)
 			{
-				if (pair.Key is Component && !(pair.Key is Transform))
+				if (!(c is Transform))
 				{
-					foreach (FieldInfo field in pair.Key.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+					foreach (FieldInfo field in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 					{
-						field.SetValue(pair.Value, CopyOf(field.GetValue(pair.Key), map));
+						field.SetValue(map[c], CopyOf(field.GetValue(c), map));
 					}
 				}
 			}
