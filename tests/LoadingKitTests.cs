@@ -274,13 +274,20 @@ public class LoadingKitTests : EngineTest
 	}
 
 	[Fact]
-	public void L7_LoadLevel_loads_Loading_on_any_key()
+	public void L7_LoadLevel_loads_Loading_on_any_key_or_button()
 	{
+		Engine.Level("Title", () => Make("any key").AddComponent<LoadLevel>());
 		Engine.Level("Loading", () => new GameObject("loading floor"));
 		Make("any key").AddComponent<LoadLevel>();
 		Engine.Frame();
 		Assert.Null(GameObject.Find("loading floor"));
 		Engine.AnyKeyDown();
+		Engine.Frame();
+		Assert.NotNull(GameObject.Find("loading floor"));
+		Application.LoadLevel("Title");
+		Engine.Frame();
+		Assert.Null(GameObject.Find("loading floor"));
+		Engine.Tap(0, 0);
 		Engine.Frame();
 		Assert.NotNull(GameObject.Find("loading floor"));
 	}

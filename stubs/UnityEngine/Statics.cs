@@ -73,7 +73,7 @@ namespace UnityEngine
 		internal static readonly List<KeyCode> keysUp = new List<KeyCode>();
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
-		public static bool anyKeyDown { get { return keyDown; } }
+		public static bool anyKeyDown { get { return keyDown || mouseDown; } }
 		public static Vector3 mousePosition { get { return position; } }
 		public static Touch[] touches { get { return current.ToArray(); } }
 
