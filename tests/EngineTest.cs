@@ -72,7 +72,7 @@ public abstract class EngineTest
 		Component script = Make(name, "Untagged", 0, 0, typeof(AudioSource)).AddComponent(type);
 		foreach (FieldInfo field in type.GetFields())
 		{
-			GameObject found = GameObject.Find(field.Name);
+			GameObject found = Find(field.Name);
 			if (field.FieldType == typeof(AudioClip))
 			{
 				field.SetValue(script, Clip(field.Name));

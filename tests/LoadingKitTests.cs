@@ -38,7 +38,7 @@ public class LoadingKitTests : EngineTest
 
 	static bool Loaded()
 	{
-		return GameObject.Find("menu2 floor") != null;
+		return Find("menu2 floor") != null;
 	}
 
 	static void Menu2()
@@ -61,7 +61,7 @@ public class LoadingKitTests : EngineTest
 		Assert.Equal("0%", Percent());
 		Assert.True(Loaded());
 		Assert.True(screen);
-		Assert.Null(GameObject.Find("LevelLateLoader"));
+		Assert.Null(Find("LevelLateLoader"));
 	}
 
 	[Fact]
@@ -76,7 +76,7 @@ public class LoadingKitTests : EngineTest
 		prefab.AddComponent<LoadingScreenOnGui>();
 		prefab.AddComponent<LoadingScreenUI>();
 		Assert.Contains("multiple", Assert.Throws<Exception>(() => SceneLoad.LoadLevel("menu2", ScreenPath)).Message);
-		Assert.Null(GameObject.Find("LevelLateLoader"));
+		Assert.Null(Find("LevelLateLoader"));
 	}
 
 	[Fact]
@@ -98,7 +98,7 @@ public class LoadingKitTests : EngineTest
 		SceneLoad.LoadLevel("menu2", ScreenPath);
 		Engine.Frame();
 		Assert.Equal("0%", Percent());
-		Assert.NotNull(GameObject.Find("editor camera"));
+		Assert.NotNull(Find("editor camera"));
 		LoadingScreenOnGui screen = Object.FindObjectOfType<LoadingScreenOnGui>();
 
 		foreach (string shown in new[] { "25%", "50%", "75%", "100%" })
@@ -107,8 +107,8 @@ public class LoadingKitTests : EngineTest
 			Assert.Equal(shown, Percent());
 			Assert.False(SceneLoad.LoadingIsDone);
 		}
-		Assert.Null(GameObject.Find("editor camera"));
-		Assert.All(new[] { "a", "b", "c", "d" }, name => Assert.Equal("Untagged", GameObject.Find(name).tag));
+		Assert.Null(Find("editor camera"));
+		Assert.All(new[] { "a", "b", "c", "d" }, name => Assert.Equal("Untagged", Find(name).tag));
 		Assert.DoesNotContain(Engine.Output, line => line.StartsWith("Awake") || line.Contains("Update"));
 
 		Engine.Frame();
@@ -280,16 +280,16 @@ public class LoadingKitTests : EngineTest
 		Engine.Level("Loading", () => new GameObject("loading floor"));
 		Make("any key").AddComponent<LoadLevel>();
 		Engine.Frame();
-		Assert.Null(GameObject.Find("loading floor"));
+		Assert.Null(Find("loading floor"));
 		Engine.AnyKeyDown();
 		Engine.Frame();
-		Assert.NotNull(GameObject.Find("loading floor"));
+		Assert.NotNull(Find("loading floor"));
 		Application.LoadLevel("Title");
 		Engine.Frame();
-		Assert.Null(GameObject.Find("loading floor"));
+		Assert.Null(Find("loading floor"));
 		Engine.Tap(0, 0);
 		Engine.Frame();
-		Assert.NotNull(GameObject.Find("loading floor"));
+		Assert.NotNull(Find("loading floor"));
 	}
 
 	[Fact]
