@@ -86,6 +86,11 @@ public class LevelTests : EngineTest
 		Assert.Equal(new[] { true, false, false }, new[] { camera1.activeSelf, camera2.activeSelf, camera3.activeSelf });
 		Engine.Seconds(0.5f);
 		Assert.Equal(1, hud.cameraIndice);
+		Tap("cam");
+		Tap("cam");
+		Tap("cam");
+		Engine.Seconds(0.5f);
+		Assert.Equal(2, hud.cameraIndice);
 
 		Tap("menu");
 		Assert.Equal(new Vector3(46.96041f, 8.120003f, -26.50578f), camera1.transform.position);
@@ -106,6 +111,10 @@ public class LevelTests : EngineTest
 		GameObject camera1 = hud.camera1, bz = hud.bz;
 		Assert.False(camera1.activeSelf);
 		Assert.True(hud.camera2.activeSelf);
+		Tap("cam");
+		Tap("cam");
+		Engine.Seconds(0.5f);
+		Assert.Equal(2, hud.cameraIndice);
 
 		Tap("pause");
 		Assert.Equal("nao", PlayerPrefs.GetString("seguir"));

@@ -176,12 +176,13 @@ public class Hud : MonoBehaviour
 
 	/// <summary>
 	/// After half a second, moves cameraIndice on (3 to 1; 1 and 2 step up), but only if podeMudar
-	/// was true on entry. A second tap within that time finds podeMudar false, skips every branch
-	/// and sets it back to true at once.
+	/// was true on entry. A second tap within that time finds podeMudar false and leaves it and
+	/// cameraIndice as they are.
 	/// </summary>
 	public IEnumerator mudarIndice(int indice)
 	{
 		bool ativo = true;
+		if (this.podeMudar != ativo) yield break;
 		if (indice == 3 && this.podeMudar == ativo)
 		{
 			this.podeMudar = false;

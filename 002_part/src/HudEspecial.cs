@@ -199,6 +199,7 @@ public class HudEspecial : MonoBehaviour {
 
 	/* indica qual camera ta habilitada */
 	public IEnumerator mudarIndice(int indice){
+		if(podeMudar == false) yield break;
 		if(indice == 3 && podeMudar == true){				
 			podeMudar = false;
 			yield return new WaitForSeconds(0.5f);

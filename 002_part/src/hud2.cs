@@ -158,6 +158,7 @@ public class hud2 : MonoBehaviour {
     }
 
     public virtual IEnumerator mudarIndice(int indice){
+	if(podeMudar == false) yield break;
 	if(indice == 3 && podeMudar == true){
 	    podeMudar = false;
 	    yield return new WaitForSeconds(0.5f);
