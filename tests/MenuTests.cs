@@ -63,9 +63,14 @@ public class MenuTests : EngineTest
 		Assert.Equal(0.06, (float)script.speedupcar, 4);
 		Assert.Equal(direction * 0.36, car.velocity.z, 4);
 
+		Engine.Touch(0, 50, 50, TouchPhase.Stationary);
+		Engine.Touch(1, 300, 300, TouchPhase.Ended);
+		Engine.Frame();
+		Assert.Equal(direction * 0.48, car.velocity.z, 4);
+
 		Engine.Touch(0, 50, 50, TouchPhase.Ended);
 		Engine.Frame(2);
-		Assert.Equal(direction * 0.36, car.velocity.z, 4);
+		Assert.Equal(direction * 0.48, car.velocity.z, 4);
 	}
 
 	[Fact]

@@ -1,6 +1,6 @@
 /*
- * Draws a stretched background and an unlabeled centered button; drawing the background and
- * clicking the button both call SceneLoad.LoadLevel for menu2.
+ * Draws a stretched background and an unlabeled centered button; drawing the background (the first
+ * time only) and clicking the button both call SceneLoad.LoadLevel for menu2.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -10,6 +10,7 @@ using UnityEngine;
 public class DemoMenuGui : MonoBehaviour {
 
     public Texture Background;
+    private bool carregando;
 	
 	// Use this for initialization
 	void Start () {
@@ -23,7 +24,10 @@ public class DemoMenuGui : MonoBehaviour {
         if (Background) {
             GUI.DrawTexture(new Rect(0, 0, screenCenter.x, screenCenter.y), Background, ScaleMode.StretchToFill);
 
-            SceneLoad.LoadLevel("menu2", "Prefabs/MainMenu/LoadingScreenOnGUI");
+            if (!carregando) {
+                carregando = true;
+                SceneLoad.LoadLevel("menu2", "Prefabs/MainMenu/LoadingScreenOnGUI");
+            }
         }
 
         // The 200 by 50 button is centered, e.g. x = 1920 / 2 - 100 = 860 on a 1920-wide screen.

@@ -24,7 +24,7 @@ public class TouchAccelerator : MonoBehaviour {
 					isSpeed = true;
 				}
 			}
-			if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
+			if (t.fingerId == fingerId && (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled))
 				acelerando = false;
 		}
 

@@ -47,8 +47,8 @@ public class velocidade : MonoBehaviour
 				}
 			}
 			
-			//If ended or canceled, stop accelerating
-			if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+			//If the pad's finger ended or canceled, stop accelerating
+			if(touch.fingerId==fingerId && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
 			{
 				acelerando = false;
 			}
