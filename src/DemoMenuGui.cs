@@ -19,10 +19,9 @@ public class DemoMenuGui : MonoBehaviour {
 	
 
     private void OnGUI() {
-        // Holds the full screen width and height, not its center; the button position halves them.
-        Vector2 screenCenter = new Vector2(Screen.width, Screen.height);
+        Vector2 screenSize = new Vector2(Screen.width, Screen.height);
         if (Background) {
-            GUI.DrawTexture(new Rect(0, 0, screenCenter.x, screenCenter.y), Background, ScaleMode.StretchToFill);
+            GUI.DrawTexture(new Rect(0, 0, screenSize.x, screenSize.y), Background, ScaleMode.StretchToFill);
 
             if (!carregando) {
                 carregando = true;
@@ -31,7 +30,7 @@ public class DemoMenuGui : MonoBehaviour {
         }
 
         // The 200 by 50 button is centered, e.g. x = 1920 / 2 - 100 = 860 on a 1920-wide screen.
-        if (GUI.Button(new Rect(screenCenter.x / 2 - 100, screenCenter.y / 2 - 40, 200, 50), string.Empty)) {
+        if (GUI.Button(new Rect(screenSize.x / 2 - 100, screenSize.y / 2 - 40, 200, 50), string.Empty)) {
             SceneLoad.LoadLevel("menu2", "Prefabs/MainMenu/LoadingScreenOnGUI");
         }
     }

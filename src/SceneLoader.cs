@@ -73,10 +73,10 @@ public class SceneLoader : MonoBehaviour
 
     void RemoveEditorTaggedObjectsFromScene()
     {
-        GameObject[] unTaggedObjects = GameObject.FindGameObjectsWithTag("EditorOnly");
-        for (int i = 0; i < unTaggedObjects.Length; i++)
+        GameObject[] editorTaggedObjects = GameObject.FindGameObjectsWithTag("EditorOnly");
+        for (int i = 0; i < editorTaggedObjects.Length; i++)
         {
-            Destroy(unTaggedObjects[i]);
+            Destroy(editorTaggedObjects[i]);
         }
     }
 
