@@ -17,17 +17,16 @@ public class propagandaMenor2 : MonoBehaviour
 	{
 		if (Input.GetMouseButtonDown(0))
 		{
-			RaycastHit p;
-			p = new RaycastHit();
+			RaycastHit hit;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-			if (Physics.Raycast(ray, out p))
+			if (Physics.Raycast(ray, out hit))
 			{
-				if (p.transform.tag == "rallyracing")
+				if (hit.transform.tag == "rallyracing")
 				{
 					Application.OpenURL("market://details?id=com.elrevel.racingcar.driving.simulator");
 				}
 
-				if (p.transform.tag == "tiro")
+				if (hit.transform.tag == "tiro")
 				{
 					Application.OpenURL("market://details?id=com.elrevel.swat.shooter");
 				}
@@ -53,7 +52,6 @@ public class propagandaMenor2 : MonoBehaviour
 			yield return new WaitForSeconds(4.2f);
 			i++;
 		}
-		yield break;
 	}
 	
 	public virtual void baixarGame ()

@@ -17,12 +17,11 @@ public class propagandaMenor3 : MonoBehaviour
 	{
 		if (Input.GetMouseButtonDown(0))
 		{
-			RaycastHit p;
-			p = new RaycastHit();
+			RaycastHit hit;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-			if (Physics.Raycast(ray, out p))
+			if (Physics.Raycast(ray, out hit))
 			{
-				if (p.transform.tag == "terry")
+				if (hit.transform.tag == "terry")
 				{
 					Application.OpenURL("market://details?id=com.galvevel.moto.racing.hd");
 				}
@@ -48,7 +47,6 @@ public class propagandaMenor3 : MonoBehaviour
 			yield return new WaitForSeconds(4.2f);
 			i++;
 		}
-		yield break;
 	}
 	
 	

@@ -13,19 +13,18 @@ public class testeBotao : MonoBehaviour
 	{
 		if (Input.GetMouseButtonDown(0))
 		{
-			RaycastHit p;
-			p = new RaycastHit();
+			RaycastHit hit;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-			if (Physics.Raycast(ray, out p))
+			if (Physics.Raycast(ray, out hit))
 			{
-				if (p.transform.tag == "pedal")
+				if (hit.transform.tag == "pedal")
 				{
-					carro.transform.rigidbody.AddRelativeForce(UnityEngine.Vector3.forward*(-35));
+					carro.transform.rigidbody.AddRelativeForce(Vector3.forward*(-35));
 				}
 
-				if (p.transform.tag == "re")
+				if (hit.transform.tag == "re")
 				{
-					carro.transform.rigidbody.AddRelativeForce(UnityEngine.Vector3.forward*35);
+					carro.transform.rigidbody.AddRelativeForce(Vector3.forward*35);
 				}
 			}
 		}
