@@ -113,7 +113,7 @@ public class Hud : MonoBehaviour
 					Vector3 posicaoZ = this.camera1.transform.position;
 					posicaoZ.z = valorZ;
 					this.camera1.transform.position = posicaoZ;
-					UnityEngine.Object.Instantiate(this.criarCena, this.transform.position, this.transform.rotation);
+					Instantiate(this.criarCena, this.transform.position, this.transform.rotation);
 				}
 				if (hit.transform.tag == "next")
 				{
@@ -181,21 +181,20 @@ public class Hud : MonoBehaviour
 	/// </summary>
 	public IEnumerator mudarIndice(int indice)
 	{
-		bool ativo = true;
-		if (this.podeMudar != ativo) yield break;
-		if (indice == 3 && this.podeMudar == ativo)
+		if (this.podeMudar == false) yield break;
+		if (indice == 3 && this.podeMudar == true)
 		{
 			this.podeMudar = false;
 			yield return new WaitForSeconds(0.5f);
 			this.cameraIndice = 1;
 		}
-		if (indice == 2 && this.podeMudar == ativo)
+		if (indice == 2 && this.podeMudar == true)
 		{
 			this.podeMudar = false;
 			yield return new WaitForSeconds(0.5f);
 			++this.cameraIndice;
 		}
-		if (indice == 1 && this.podeMudar == ativo)
+		if (indice == 1 && this.podeMudar == true)
 		{
 			this.podeMudar = false;
 			yield return new WaitForSeconds(0.5f);

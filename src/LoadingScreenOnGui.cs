@@ -37,7 +37,7 @@ public class LoadingScreenOnGui : LoadingScreen
     protected override void UpdateLoadingBar(int percentage)
     {
         // Turns a percentage into the bar's fill fraction, e.g. 45 gives 0.45.
-        amountLoaded = (float)percentage * 0.01f;
+        amountLoaded = percentage * 0.01f;
     }
 
     void OnGUI()

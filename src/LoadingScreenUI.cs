@@ -39,7 +39,7 @@ public class LoadingScreenUI : LoadingScreen
 
     protected override void UpdateLoadingBar(int percentage)
     {
-        float newBarWidth = loadingBarWidthAtStart * (float)percentage * 0.01f;
+        float newBarWidth = loadingBarWidthAtStart * percentage * 0.01f;
         LoadingBar.sizeDelta = new Vector2(newBarWidth, LoadingBar.sizeDelta.y);
 
         // Moves the centre left by half the missing width so that a centre-pivoted bar keeps its

@@ -66,7 +66,7 @@ public class menu1 : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.3f);
 		// Spawns criarCena at the position the play branch set, x 90 and y 1.
-		UnityEngine.Object.Instantiate(this.criarCena, this.transform.position, this.transform.rotation);
+		Instantiate(this.criarCena, this.transform.position, this.transform.rotation);
 	}
 
 	public IEnumerator iniciarcross()
