@@ -57,7 +57,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G1_Hud_pause_back_cam_menu_replay_and_next()
+	public void Hud_pause_back_cam_menu_replay_and_next()
 	{
 		Hud hud = HudLevel<Hud>();
 		Tap("pause");
@@ -105,7 +105,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G1_HudEspecial_switches_to_camera_2_on_start_and_stores_seguir_on_pause_and_back()
+	public void HudEspecial_switches_to_camera_2_on_start_and_stores_seguir_on_pause_and_back()
 	{
 		HudEspecial hud = HudLevel<HudEspecial>();
 		GameObject camera1 = hud.camera1, bz = hud.bz;
@@ -128,7 +128,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G2_MensagemTela_shows_the_message_after_0_3_s_and_a_tap_on_x_closes_it()
+	public void MensagemTela_shows_the_message_after_0_3_s_and_a_tap_on_x_closes_it()
 	{
 		Objects("camera", "freio", "acelerador", "mensagem", "fundo");
 		Button("x", 50, 50);
@@ -152,7 +152,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G3_colisao_takes_a_life_a_hit_and_ends_the_run_once_at_the_third()
+	public void colisao_takes_a_life_a_hit_and_ends_the_run_once_at_the_third()
 	{
 		Objects("vidaTexture3", "vidaTexture2", "vidaTexture1", "volante", "freio", "acelerador", "camera1", "camera2", "camera3");
 		Find("vidaTexture2").renderer.enabled = false;
@@ -185,7 +185,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G3_colisaoespecial_ends_at_fim_whatever_the_lives_and_brakes_to_a_stop_after_rampa()
+	public void colisaoespecial_ends_at_fim_whatever_the_lives_and_brakes_to_a_stop_after_rampa()
 	{
 		Objects("vidaTexture3", "vidaTexture2", "vidaTexture1", "freio", "acelerador", "camera1", "camera2", "camera3", "hudEspecial");
 		colisaoespecial hits = Script<colisaoespecial>("car");
@@ -226,7 +226,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G4_detetorVaga_parks_once_and_saves_its_level()
+	public void detetorVaga_parks_once_and_saves_its_level()
 	{
 		detetorVaga spot = Park<detetorVaga>(1);
 		Assert.Equal("true", PlayerPrefs.GetString("score_ativar"));
@@ -245,7 +245,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G4_detectorVaga2_stops_the_timer_and_saves_levels_9_to_16()
+	public void detectorVaga2_stops_the_timer_and_saves_levels_9_to_16()
 	{
 		detectorVaga2 spot = Park<detectorVaga2>(16);
 		Assert.False(spot.timeCount.activeSelf);
@@ -254,7 +254,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G4_detetorVagaEspecial_hides_its_hud_and_saves_no_level_it_does_not_list()
+	public void detetorVagaEspecial_hides_its_hud_and_saves_no_level_it_does_not_list()
 	{
 		detetorVagaEspecial spot = Park<detetorVagaEspecial>(9);
 		Assert.False(spot.hudEspecial.activeSelf || spot.rodasCollider.activeSelf);
@@ -268,7 +268,7 @@ public class LevelTests : EngineTest
 	[Theory]
 	[InlineData("true", 170, "c1 d5 u0")]
 	[InlineData("false", 20, "")]
-	public void G5_score_ativar_credits_lives_times_valorVida_and_shows_it_only_when_flagged(string flag, int grana, string digits)
+	public void score_ativar_credits_lives_times_valorVida_and_shows_it_only_when_flagged(string flag, int grana, string digits)
 	{
 		DigitObjects(true);
 		PlayerPrefs.SetString("score_ativar", flag);
@@ -281,7 +281,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G6_dinheiro_shows_grana_as_three_digits_every_step()
+	public void dinheiro_shows_grana_as_three_digits_every_step()
 	{
 		DigitObjects(true);
 		PlayerPrefs.SetInt("grana", 372);
@@ -294,7 +294,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G7_timerCount_counts_down_each_second_and_at_zero_hud2_ends_the_run_once()
+	public void timerCount_counts_down_each_second_and_at_zero_hud2_ends_the_run_once()
 	{
 		DigitObjects(false);
 		Objects("camera1", "camera2", "camera3", "pcam1", "pcam2", "pcam3", "volante", "freio", "acelerador");
@@ -321,7 +321,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G8_the_front_wheels_follow_the_dragged_wheel_within_0_7()
+	public void the_front_wheels_follow_the_dragged_wheel_within_0_7()
 	{
 		Make("volante").AddComponent<controle2>();
 		Make("wheel_FR", "Untagged", 0, 0, typeof(WheelCollider));
@@ -348,7 +348,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G9_testeCarro_drives_the_wheels_from_the_axes_and_testeBotao_pushes_on_taps()
+	public void testeCarro_drives_the_wheels_from_the_axes_and_testeBotao_pushes_on_taps()
 	{
 		foreach (string wheel in new[] { "wheel_FR", "wheel_FL", "wheel_RR", "wheel_RL" })
 		{
@@ -373,7 +373,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G16_desabilitar_destroys_carcaca_and_hides_the_prefab_holder()
+	public void desabilitar_destroys_carcaca_and_hides_the_prefab_holder()
 	{
 		GameObject carcaca = Make("carcaca"), holder = Make("ScenePrefabHolder1");
 		Script<desabilitar>();
@@ -383,7 +383,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G16_inicio_shows_inter_at_once_and_ads_0_2_s_later()
+	public void inicio_shows_inter_at_once_and_ads_0_2_s_later()
 	{
 		Objects("inter", "ads");
 		inicio start = Script<inicio>();
@@ -397,7 +397,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G16_naoDestruir_is_kept_across_a_level_load()
+	public void naoDestruir_is_kept_across_a_level_load()
 	{
 		GameObject kept = Make("music"), other = Make("floor");
 		kept.AddComponent<naoDestruir>();
@@ -408,7 +408,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void G16_rotate_turns_40_degrees_a_second_about_y()
+	public void rotate_turns_40_degrees_a_second_about_y()
 	{
 		rotate spinner = Script<rotate>();
 		Engine.Seconds(1);

@@ -47,7 +47,7 @@ public class LoadingKitTests : EngineTest
 	}
 
 	[Fact]
-	public void L1_LoadLevel_shows_the_screen_and_changes_level_a_frame_later_keeping_it()
+	public void LoadLevel_shows_the_screen_and_changes_level_a_frame_later_keeping_it()
 	{
 		OnGuiPrefab();
 		Menu2();
@@ -65,7 +65,7 @@ public class LoadingKitTests : EngineTest
 	}
 
 	[Fact]
-	public void L1_LoadLevel_refuses_a_missing_prefab_and_one_without_a_single_LoadingScreen()
+	public void LoadLevel_refuses_a_missing_prefab_and_one_without_a_single_LoadingScreen()
 	{
 		Exception missing = Assert.Throws<Exception>(() => SceneLoad.LoadLevel("menu2", ScreenPath));
 		Assert.Contains("No loading screen prefab found", missing.Message);
@@ -125,7 +125,7 @@ public class LoadingKitTests : EngineTest
 	}
 
 	[Fact]
-	public void L2_the_OnGui_screen_draws_background_caption_bar_and_percentage_and_goes_at_100()
+	public void the_OnGui_screen_draws_background_caption_bar_and_percentage_and_goes_at_100()
 	{
 		LoadingScreenOnGui screen = WithTextures(Make("screen").AddComponent<LoadingScreenOnGui>());
 		Engine.Frame();
@@ -151,7 +151,7 @@ public class LoadingKitTests : EngineTest
 	}
 
 	[Fact]
-	public void L2_the_OnGui_screen_throws_on_every_pass_without_its_textures()
+	public void the_OnGui_screen_throws_on_every_pass_without_its_textures()
 	{
 		LoadingScreenOnGui screen = Make("screen").AddComponent<LoadingScreenOnGui>();
 		Assert.Contains("Assign a Texture", Assert.Throws<Exception>(() => Engine.Frame()).Message);
@@ -162,7 +162,7 @@ public class LoadingKitTests : EngineTest
 	}
 
 	[Fact]
-	public void L3_the_UI_screen_writes_the_percentage_and_shrinks_the_bar_from_its_left_edge()
+	public void the_UI_screen_writes_the_percentage_and_shrinks_the_bar_from_its_left_edge()
 	{
 		GameObject go = Make("screen", "Untagged", 0, 0, typeof(Text), typeof(RectTransform));
 		go.GetComponent<RectTransform>().sizeDelta = new Vector2(400, 20);
@@ -181,7 +181,7 @@ public class LoadingKitTests : EngineTest
 	}
 
 	[Fact]
-	public void L3_the_UI_screen_throws_without_its_bar_or_its_text()
+	public void the_UI_screen_throws_without_its_bar_or_its_text()
 	{
 		LoadingScreenUI screen = Make("screen").AddComponent<LoadingScreenUI>();
 		Assert.Contains("*LoadingBar*", Assert.Throws<Exception>(() => Engine.Frame()).Message);
@@ -192,7 +192,7 @@ public class LoadingKitTests : EngineTest
 	}
 
 	[Fact]
-	public void L4_SceneLoader_reports_1_percent_first_then_the_share_loaded()
+	public void SceneLoader_reports_1_percent_first_then_the_share_loaded()
 	{
 		RecordingScreen screen = Make("screen").AddComponent<RecordingScreen>();
 		Engine.Prefab("Scene/a");
@@ -207,7 +207,7 @@ public class LoadingKitTests : EngineTest
 	}
 
 	[Fact]
-	public void L4_SceneLoader_without_paths_or_a_screen_logs_and_removes_itself_and_a_missing_prefab_throws()
+	public void SceneLoader_without_paths_or_a_screen_logs_and_removes_itself_and_a_missing_prefab_throws()
 	{
 		SceneLoader empty = Make("loader").AddComponent<SceneLoader>();
 		Assert.False(SceneLoad.LoadingIsDone);
@@ -228,7 +228,7 @@ public class LoadingKitTests : EngineTest
 	}
 
 	[Fact]
-	public void L5_SceneLoadBehaviour_forwards_at_once_when_loading_is_done()
+	public void SceneLoadBehaviour_forwards_at_once_when_loading_is_done()
 	{
 		Make("test").AddComponent<Test>();
 		Assert.Equal(new[] { "Awake: test (UnityEngine.GameObject)" }, Engine.Output);
@@ -237,7 +237,7 @@ public class LoadingKitTests : EngineTest
 	}
 
 	[Fact]
-	public void L6_Loading_follows_the_smoothed_progress_and_the_level_activates_on_the_second_frame_at_0_9()
+	public void Loading_follows_the_smoothed_progress_and_the_level_activates_on_the_second_frame_at_0_9()
 	{
 		Engine.Level("Loading", () => Make("loading").AddComponent<Loading>());
 		Menu2();
@@ -262,7 +262,7 @@ public class LoadingKitTests : EngineTest
 	}
 
 	[Fact]
-	public void L6_the_index_overload_loads_and_a_level_change_makes_a_new_instance()
+	public void the_index_overload_loads_and_a_level_change_makes_a_new_instance()
 	{
 		Menu2();
 		SingletonLoadLevelAsync loader = SingletonLoadLevelAsync.GetInstance();
@@ -274,7 +274,7 @@ public class LoadingKitTests : EngineTest
 	}
 
 	[Fact]
-	public void L7_LoadLevel_loads_Loading_on_any_key_or_button()
+	public void LoadLevel_loads_Loading_on_any_key_or_button()
 	{
 		Engine.Level("Title", () => Make("any key").AddComponent<LoadLevel>());
 		Engine.Level("Loading", () => new GameObject("loading floor"));
@@ -293,7 +293,7 @@ public class LoadingKitTests : EngineTest
 	}
 
 	[Fact]
-	public void L8_MenuGui_loads_menu2_behind_the_OnGui_screen_on_start()
+	public void MenuGui_loads_menu2_behind_the_OnGui_screen_on_start()
 	{
 		OnGuiPrefab();
 		Menu2();
@@ -309,7 +309,7 @@ public class LoadingKitTests : EngineTest
 	[InlineData("a second after start")]
 	[InlineData("drawing the background")]
 	[InlineData("a click on the button")]
-	public void L9_DemoMenuGui_loads_menu2_behind_the_OnGui_screen(string on)
+	public void DemoMenuGui_loads_menu2_behind_the_OnGui_screen(string on)
 	{
 		OnGuiPrefab();
 		Menu2();

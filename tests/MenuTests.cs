@@ -25,7 +25,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void L10_the_back_key_closes_a_showing_ad_else_quits()
+	public void the_back_key_closes_a_showing_ad_else_quits()
 	{
 		Script<adsJava>();
 		Make("back").AddComponent<StartAppBackPlugin>();
@@ -45,7 +45,7 @@ public class MenuTests : EngineTest
 	[Theory]
 	[InlineData(typeof(TouchAccelerator), 1)]
 	[InlineData(typeof(velocidade), -1)]
-	public void L11_a_touch_held_from_the_speed_pad_grows_speedupcar_and_pushes_the_car_until_it_ends(Type pedal, int direction)
+	public void a_touch_held_from_the_speed_pad_grows_speedupcar_and_pushes_the_car_until_it_ends(Type pedal, int direction)
 	{
 		Make("speed", "Untagged", 0, 0, typeof(GUITexture)).GetComponent<GUITexture>().pixelInset = new Rect(0, 0, 100, 100);
 		Rigidbody car = Make("carro", "Untagged", 0, 0, typeof(Rigidbody)).rigidbody;
@@ -74,7 +74,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void L12_recompensaVideo_loads_shows_and_loads_a_rewarded_video()
+	public void recompensaVideo_loads_shows_and_loads_a_rewarded_video()
 	{
 		Script<recompensaVideo>();
 		Engine.Frame();
@@ -92,7 +92,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void G10_faseControll_marks_the_completed_levels()
+	public void faseControll_marks_the_completed_levels()
 	{
 		LevelIcons(1, 8);
 		PlayerPrefs.SetString("fase3", "completa");
@@ -102,7 +102,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void G10_faseControll2_sells_locks_for_grana_and_keeps_them_bought()
+	public void faseControll2_sells_locks_for_grana_and_keeps_them_bought()
 	{
 		LevelIcons(9, 16);
 		Cam("camera");
@@ -146,7 +146,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void G11_menu_video_panel_pays_100_coins_two_seconds_after_watching()
+	public void menu_video_panel_pays_100_coins_two_seconds_after_watching()
 	{
 		menu menu = MenuLevel();
 		Assert.False(menu.assistir.activeSelf || menu.motoRacing.activeSelf);
@@ -167,7 +167,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void G11_menu_car_screens_and_the_promo_on_every_other_visit()
+	public void menu_car_screens_and_the_promo_on_every_other_visit()
 	{
 		menu menu = MenuLevel();
 		Engine.Seconds(1);
@@ -204,7 +204,7 @@ public class MenuTests : EngineTest
 	[Theory]
 	[InlineData("fase1", "f1", 15)]
 	[InlineData("fase16", "f16", 10)]
-	public void G11_menu_loads_the_level_tapped_after_its_delay(string button, string level, int frames)
+	public void menu_loads_the_level_tapped_after_its_delay(string button, string level, int frames)
 	{
 		menu menu = MenuLevel();
 		Engine.Level(level, () => new GameObject(level + " floor"));
@@ -217,7 +217,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void G12_menu1_plays_music_spawns_the_scene_on_play_and_opens_store_pages()
+	public void menu1_plays_music_spawns_the_scene_on_play_and_opens_store_pages()
 	{
 		Objects("criarCena");
 		Buttons("play", "rating", "fechar", "moto");
@@ -239,7 +239,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void G13_intro_starts_the_engine_sound_and_loads_menu_a_second_later()
+	public void intro_starts_the_engine_sound_and_loads_menu_a_second_later()
 	{
 		Engine.Level("menu", () => new GameObject("menu floor"));
 		intro intro = Script<intro>();
@@ -255,7 +255,7 @@ public class MenuTests : EngineTest
 	[InlineData(typeof(propagandaMenor), 4f, "carracing com.galvevel.moto.racing.hd carracing2 com.elrevel.racingcar.driving.simulator", "com.elrevel.terryfire.beatup.shooting")]
 	[InlineData(typeof(propagandaMenor2), 4.2f, "rallyracing com.elrevel.racingcar.driving.simulator tiro com.elrevel.swat.shooter", "com.elrevel.racingcar.driving.simulator")]
 	[InlineData(typeof(propagandaMenor3), 4.2f, "terry com.galvevel.moto.racing.hd", "com.elrevel.terryfire.beatup.shooting")]
-	public void G14_the_banners_alternate_and_open_their_store_pages(Type promo, float period, string pages, string download)
+	public void the_banners_alternate_and_open_their_store_pages(Type promo, float period, string pages, string download)
 	{
 		string[] tagsAndPages = pages.Split(' ');
 		Objects("prop1", "prop2");
@@ -279,7 +279,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void G15_adsJava_shows_an_ad_on_start_and_again_a_second_after_propaganda()
+	public void adsJava_shows_an_ad_on_start_and_again_a_second_after_propaganda()
 	{
 		adsJava ads = Script<adsJava>();
 		Engine.Frame();
@@ -293,7 +293,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void G15_adsPreparar_initialises_and_loads_without_showing()
+	public void adsPreparar_initialises_and_loads_without_showing()
 	{
 		Script<adsPreparar>();
 		Engine.Frame();
@@ -302,7 +302,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void G15_adPress_finds_no_interstitial_before_ini_and_one_after()
+	public void adPress_finds_no_interstitial_before_ini_and_one_after()
 	{
 		Script<adPress>("early");
 		Engine.Frame();
